@@ -43,7 +43,7 @@ public class Scene
     public Scene()
     {
         root.SetActive(false);
-        GlobalVariables.vars.AddRange(new[] { new GVar("RedDoor", 1), new GVar("GreenDoor", 2), new GVar("BlueDoor", 0), new GVar("MissingDoorWithHandleBck", 1), new GVar("MissingDoorWithHandleToggle", 1), new GVar("InputTimerActive", 1) });
+        GlobalVariables.vars.AddRange(new[] { new GVar("RedDoor", 1), new GVar("GreenDoor", 2), new GVar("BlueDoor", 0), new GVar("MissingDoorWithHandleBck", 0), new GVar("MissingDoorWithHandleToggle", 1), new GVar("InputTimerActive", 1) });
 
         // The doors come before the manager that unlocks them, so they are awake when it enables.
         GameObject row = Make("Door Row");

@@ -112,10 +112,13 @@ public class JobTests
     }
 
     [Fact]
-    public void AHiddenLeftHandleBlocksTheCombination()
+    public void TheBackgroundFlagAloneSetsTheHandleBackgroundAndTheHiddenLeftHandleBlocks()
     {
         Var("MissingDoorWithHandleToggle").IntegerValue = 0;
+        Var("MissingDoorWithHandleBck").IntegerValue = 1;
+        s.handleBackground.sprite = null;
         Reenable(s.combination);
+        Assert.Equal(s.handleArt, s.handleBackground.sprite);
         Host.Frame(0.02f);
         s.redColour.isOn = s.pediment.isOn = s.ornament.isOn = s.leftHandle.isOn = s.rightHandle.isOn = true;
         s.combination.gameObject.SetActive(false);
