@@ -77,9 +77,9 @@ public class AchievementManager : MonoBehaviour
         }
 
         // Integer Random.Range excludes the upper bound, so with 3 clips the index is 0, 1 or 2. A
-        // null entry plays nothing.
+        // null entry or an empty array plays nothing.
         int SOUND_ID = Random.Range(0, _OnEnter.Length);
-        if (_OnEnter[SOUND_ID])
+        if (_OnEnter.Length > 0 && _OnEnter[SOUND_ID])
         {
             KickStarter.sceneSettings.defaultSound.audioSource.PlayOneShot(_OnEnter[SOUND_ID]);
         }
@@ -110,7 +110,7 @@ public class AchievementManager : MonoBehaviour
         if(_DoorDescriptionTextCmp && IsActivated)
         {
             // Mirrors OnPointerEnter and fades from 1 to 0 over 0.2 seconds.
-            _DoorDescriptionTextCmp.color = new Color(_DoorDescriptionTextCmp.color.r, _DoorDescriptionTextCmp.color.g, _DoorDescriptionTextCmp.color.b, 0);
+            _DoorDescriptionTextCmp.color = new Color(_DoorDescriptionTextCmp.color.r, _DoorDescriptionTextCmp.color.g, _DoorDescriptionTextCmp.color.b, 1);
             _DoorDescriptionTextCmp.CrossFadeAlpha(1, 0, true);
             _DoorDescriptionTextCmp.CrossFadeAlpha(0, 0.2f, true);
         }

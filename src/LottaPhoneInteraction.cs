@@ -118,7 +118,8 @@ public class LottaPhoneInteraction : MonoBehaviour
     {
         phoneActive = true;
         waitTime = Random.Range(minWaiTime, maxWaitTime);
-        // Restarts the cycle from the waiting step.
+        // Restarts the cycle from the waiting step, with no call left running.
+        phoneTime = -1.0f;
         tag = "Untagged";
     }
 

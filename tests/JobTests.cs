@@ -248,6 +248,8 @@ public class JobTests
         int heard = s.lotta.GetComponent<AudioSource>().played.Count;
         Assert.Equal(CharState.Idle, Scene.Frames(100, 0.1f, () => s.lotta.charState));
         Assert.Equal(heard, s.lotta.GetComponent<AudioSource>().played.Count);
+        s.lotta.gameObject.SendMessage("ActivatePhone");
+        Until(() => s.lotta.tag == "OnThePhone");
     }
 
     [Fact]
