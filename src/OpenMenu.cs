@@ -25,22 +25,22 @@ public class OpenMenu : MonoBehaviour
 
     public void TurnOnMenu()
     {
-        MenuLabel menu0 = _Menu.elements[0] as MenuLabel;
-        if (menu0)
+        MenuLabel nameLabel = _Menu.elements[0] as MenuLabel;
+        if (nameLabel)
         {
-            menu0.label = _Achievement._DoorName;
+            nameLabel.label = _Achievement._DoorName;
         }
 
-        MenuLabel menu1 = _Menu.elements[1] as MenuLabel;
-        if (menu1)
+        MenuLabel descriptionLabel = _Menu.elements[1] as MenuLabel;
+        if (descriptionLabel)
         {
-            menu1.label = _DoorDescription;
+            descriptionLabel.label = _DoorDescription;
         }
 
-        MenuGraphic menu2 = _Menu.elements[2] as MenuGraphic;
-        if (menu2)
+        MenuGraphic imageGraphic = _Menu.elements[2] as MenuGraphic;
+        if (imageGraphic)
         {
-            menu2.SetNormalGraphicTexture(_Achievement._DoorImage.texture);
+            imageGraphic.SetNormalGraphicTexture(_Achievement._DoorImage.texture);
         }
 
         _Menu.TurnOn(true);
