@@ -23,14 +23,14 @@ public class InputTimer : MonoBehaviour
     {
         // Without an InputTimerActive variable the timer always counts. With one, it counts only
         // while that variable is true.
-        bool hasInput = true;
+        bool isTimerActive = true;
         GVar _ActiveVar = GlobalVariables.GetVariable("InputTimerActive");
         if (_ActiveVar != null)
         {
-            hasInput = _ActiveVar.BooleanValue;
+            isTimerActive = _ActiveVar.BooleanValue;
         }
 
-        if (hasInput)
+        if (isTimerActive)
         {
             // Unscaled time keeps counting when timeScale is 0.
             mInputTimer += Time.unscaledDeltaTime;
