@@ -78,10 +78,10 @@ public class AchievementManager : MonoBehaviour
 
         // Integer Random.Range excludes the upper bound, so with 3 clips the index is 0, 1 or 2. A
         // null entry or an empty array plays nothing.
-        int SOUND_ID = Random.Range(0, _OnEnter.Length);
-        if (_OnEnter.Length > 0 && _OnEnter[SOUND_ID])
+        int soundIndex = Random.Range(0, _OnEnter.Length);
+        if (_OnEnter.Length > 0 && _OnEnter[soundIndex])
         {
-            KickStarter.sceneSettings.defaultSound.audioSource.PlayOneShot(_OnEnter[SOUND_ID]);
+            KickStarter.sceneSettings.defaultSound.audioSource.PlayOneShot(_OnEnter[soundIndex]);
         }
     }
 
