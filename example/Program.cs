@@ -64,18 +64,19 @@ Say(13, $"clicks on \"{s.credits.text}\" at characters 2 and 10 opened: {string.
 
 Dictionary<int, string> states = new[] { "Phone Take", "Phone Leaves", "Idle" }.ToDictionary(Animator.StringToHash);
 List<string> routine = new List<string>();
+string LottaState() => states.GetValueOrDefault(s.lottaAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash);
 s.lotta.gameObject.SendMessage("ActivatePhone");
 float end = UnityEngine.Time.time + 20;
 while (UnityEngine.Time.time < end || s.lotta.tag != "OnThePhone")
 {
-    bool leaving = states.GetValueOrDefault(s.lottaAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash) == "Phone Leaves";
+    bool leaving = LottaState() == "Phone Leaves";
     Host.Frame(0.1f);
     if (leaving)
     {
         // The animation controller's part: the leave animation ends, back to idle.
         s.lottaAnimator.Play(Animator.StringToHash("Idle"));
     }
-    string step = $"{s.lotta.tag}/{s.lotta.charState}/{states.GetValueOrDefault(s.lottaAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash)}";
+    string step = $"{s.lotta.tag}/{s.lotta.charState}/{LottaState()}";
     if (routine.LastOrDefault() != step)
     {
         routine.Add(step);
